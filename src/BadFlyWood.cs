@@ -14,9 +14,10 @@ public class BadFlyWood : MonoBehaviour {
             gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
 
-        // Each wood drops one UpPoint at its height, so passing it scores a point.
+        // Each wood drops one UpPoint at its height, so passing it scores a point; Start moves the wood
+        // to the level height only later, so the UpPoint takes that height now.
         Object UpPoint = Resources.Load("UpPoint");
-        Vector3 UpPointV = new Vector3(0, gameObject.transform.position.y, 0);
+        Vector3 UpPointV = new Vector3(0, CameraControl.levelhigh, 0);
         Instantiate(UpPoint, UpPointV, Quaternion.Euler(0, 0, 0));
     }
 

@@ -28,9 +28,10 @@ public class CH_Control : MonoBehaviour {
     public Animator myam;
     public DateTime now;
     /// <summary>
-    /// A yyMMddHHmm timestamp, for example 2403051207 at 12:07 on 5 March 2024.
+    /// A yyMMddHHmm timestamp, for example 2403051207 at 12:07 on 5 March 2024; too large for an int,
+    /// so it is a long and "LastAdstime" is saved as a string.
     /// </summary>
-    public static int adstime;
+    public static long adstime;
     void Awake()
     {
         body = gameObject.GetComponent<Rigidbody2D>();
@@ -183,13 +184,13 @@ public class CH_Control : MonoBehaviour {
         }
 
         str = year+month+day+hour+min;
-        adstime = int.Parse(str);
+        adstime = long.Parse(str);
 
-        Debug.Log("上次"+PlayerPrefs.GetInt("LastAdstime",0));
+        Debug.Log("上次"+PlayerPrefs.GetString("LastAdstime","0"));
         Debug.Log(adstime);
         // Flags an ad when the time value is more than 4 past the last saved one and at least 5
         // runs were played; across an hour boundary the gap in this value is not in minutes.
-        if(adstime > PlayerPrefs.GetInt("LastAdstime",0)+4 && PlayerPrefs.GetInt("PlayAmount")>=5)
+        if(adstime > long.Parse(PlayerPrefs.GetString("LastAdstime","0"))+4 && PlayerPrefs.GetInt("PlayAmount")>=5)
         {
             GoAds.isSHOW = true;
         }
