@@ -75,6 +75,11 @@ public abstract class Play
         Run("wait 0.05");
     }
 
+    protected static Transform ChildOf(Transform parent)
+    {
+        return Engine.objects.Single(o => o.transform.parent == parent).transform;
+    }
+
     protected int Count(string text)
     {
         return output.ToString().Split(text).Length - 1;
@@ -149,7 +154,7 @@ public class Jobs : Play
         Assert.Equal(1, Count("[sound] button"));
         Assert.Equal(90, Find("Eagle").GetComponent<Image>().color.r);
         Assert.Equal(255, Find("Green").GetComponent<Image>().color.r);
-        Assert.True(Find("Green").transform.children().Single().gameObject.activeSelf);
+        Assert.True(ChildOf(Find("Green").transform).gameObject.activeSelf);
         Run("click Eagle");
         Assert.Contains(">30<", TextOf("Message"));
         Run("click Green");
@@ -268,7 +273,7 @@ public class Jobs : Play
         Assert.Contains(wood.rotation.eulerAngles.x, new[] { 0f, 180f });
         Transform enemy = Spawn("BadBB", 30).transform;
         Transform monkey = Spawn("Monkey", 40).transform;
-        Transform flyer = Spawn("BadFly", 50).transform.children().Single();
+        Transform flyer = ChildOf(Spawn("BadFly", 50).transform);
         float waiting = flyer.position.x;
         GameObject banana = null;
         for (int frame = 0; frame < 180; frame++)
@@ -359,13 +364,5 @@ public class Jobs : Play
         Load("play");
         Die();
         Assert.Equal(1, Count("[ad]"));
-    }
-}
-
-static class Hierarchy
-{
-    public static System.Collections.Generic.IEnumerable<Transform> children(this Transform parent)
-    {
-        return Engine.objects.Select(o => o.transform).Where(t => t.parent == parent);
     }
 }
