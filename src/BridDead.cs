@@ -24,15 +24,15 @@ public class BridDead : MonoBehaviour {
         {
             V2.y = -V2.y;
         }
-        // Both branches push along y; a negative value with Vector2.down still ends up as an
-        // upward push.
+        // The x push throws it sideways, away from what it hit; the y push, with Vector2.down on a
+        // negative value, always ends up upward.
         if (V2.x >0)
         {
-            me.AddForce(Vector2.up * V2.x);
+            me.AddForce(Vector2.right * V2.x);
         }
         else
         {
-            me.AddForce(Vector2.down * V2.x);
+            me.AddForce(Vector2.left * -V2.x);
         }
         if(V2.y>0)
         {            

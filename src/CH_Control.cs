@@ -155,7 +155,7 @@ public class CH_Control : MonoBehaviour {
         string str;
 
         string year = now.Year.ToString();
-        // Keeps the last two digits of the year so yyMMddHHmm fits in an int.
+        // Keeps the last two digits of the year, for a yyMMddHHmm value.
         year = year.Substring(2,2);
 
         string month = now.Month.ToString();

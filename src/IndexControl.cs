@@ -63,11 +63,11 @@ public class IndexControl : MonoBehaviour {
 
         // yyMMddHHmm, the same form CH_Control.ShowAds compares against LastAdstime.
         str = year+month+day+hour+min;
-        int timess = int.Parse(str);
+        long timess = long.Parse(str);
 
         PlayerPrefs.SetString("MyBird","Bird");
         PlayerPrefs.SetString("Bird","Yes");
-        PlayerPrefs.SetInt("LastAdstime",timess);
+        PlayerPrefs.SetString("LastAdstime",string.Empty+timess);
         PlayerPrefs.Save();
         }
         

@@ -24,6 +24,16 @@ namespace UnityEngine
             get { return new Vector2(0, -1); }
         }
 
+        public static Vector2 right
+        {
+            get { return new Vector2(1, 0); }
+        }
+
+        public static Vector2 left
+        {
+            get { return new Vector2(-1, 0); }
+        }
+
         public static Vector2 operator +(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x + b.x, a.y + b.y);
