@@ -161,26 +161,26 @@ public class CH_Control : MonoBehaviour {
         string month = now.Month.ToString();
         if(month.Length == 1)
         {
-            // 0+month is string concatenation, giving for example "05".
-            month = 0+month;
+            // Pads to two digits, for example "05".
+            month = "0"+month;
         }
 
         string day = now.Day.ToString();
         if(day.Length == 1)
         {
-            day = 0+day;
+            day = "0"+day;
         }
 
         string hour = now.Hour.ToString();
         if(hour.Length == 1)
         {
-            hour = 0+hour;
+            hour = "0"+hour;
         }
 
         string min = now.Minute.ToString();
         if(min.Length == 1)
         {
-            min = 0+min;
+            min = "0"+min;
         }
 
         str = year+month+day+hour+min;

@@ -40,25 +40,25 @@ public class IndexControl : MonoBehaviour {
         string month = now.Month.ToString();
         if(month.Length == 1)
         {
-            month = 0+month;
+            month = "0"+month;
         }
 
         string day = now.Day.ToString();
         if(day.Length == 1)
         {
-            day = 0+day;
+            day = "0"+day;
         }
 
         string hour = now.Hour.ToString();
         if(hour.Length == 1)
         {
-            hour = 0+hour;
+            hour = "0"+hour;
         }
 
         string min = now.Minute.ToString();
         if(min.Length == 1)
         {
-            min = 0+min;
+            min = "0"+min;
         }
 
         // yyMMddHHmm, the same form CH_Control.ShowAds compares against LastAdstime.
