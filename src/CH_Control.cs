@@ -142,7 +142,7 @@ public class CH_Control : MonoBehaviour {
         {
             
             MyPoint ++;
-            Point.text = string.Empty+MyPoint;
+            Point.text = MyPoint.ToString();
             // The UpPoint is destroyed so it scores only once.
             Destroy(col.gameObject);
         }

@@ -47,7 +47,7 @@ public class GameControl : MonoBehaviour {
     IEnumerator Dead()
     { 
         yield return new WaitForSeconds(1f );   
-        ThisScore.text = string.Empty+CH_Control.MyPoint;
+        ThisScore.text = CH_Control.MyPoint.ToString();
         // The best score is saved only when beaten, and Best is shown then.
         if(CH_Control.MyPoint > PlayerPrefs.GetInt("MyScore",0))
         {

@@ -14,7 +14,7 @@ public class GoAds : MonoBehaviour {
         {
             Advertisement.Show();
             // Stored as a string: a yyMMddHHmm value is too large for PlayerPrefs.SetInt.
-            PlayerPrefs.SetString("LastAdstime", string.Empty+CH_Control.adstime);
+            PlayerPrefs.SetString("LastAdstime", CH_Control.adstime.ToString());
             PlayerPrefs.Save();
             isSHOW = false;
         }

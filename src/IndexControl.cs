@@ -20,7 +20,7 @@ public class IndexControl : MonoBehaviour {
 
         // Shows the best score and loads the saved skin, with Bird as the default.
         Application.targetFrameRate = 60;
-        MyScore.text =string.Empty+PlayerPrefs.GetInt("MyScore",0);
+        MyScore.text =PlayerPrefs.GetInt("MyScore",0).ToString();
         myam.runtimeAnimatorController = Resources.Load("Animator/"+PlayerPrefs.GetString("MyBird","Bird"), typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;
     }
 
@@ -67,7 +67,7 @@ public class IndexControl : MonoBehaviour {
 
         PlayerPrefs.SetString("MyBird","Bird");
         PlayerPrefs.SetString("Bird","Yes");
-        PlayerPrefs.SetString("LastAdstime",string.Empty+timess);
+        PlayerPrefs.SetString("LastAdstime",timess.ToString());
         PlayerPrefs.Save();
         }
         
