@@ -90,13 +90,13 @@ public class CameraControl : MonoBehaviour {
             }
             else if(ran>=17 && ran<20)
             {
-                Object Ghost = Resources.Load("BadBB"); 
-                Instantiate(Ghost);
+                Object BadBB = Resources.Load("BadBB");
+                Instantiate(BadBB);
             }
             else if(ran>=20 && ran<23)
             {
-                Object Spider = Resources.Load("BadB"); 
-                Instantiate(Spider);
+                Object BadB = Resources.Load("BadB");
+                Instantiate(BadB);
             }
             else if(ran>=23 && ran<27)
             {

@@ -63,11 +63,11 @@ public class IndexControl : MonoBehaviour {
 
         // yyMMddHHmm, the same form CH_Control.ShowAds compares against LastAdstime.
         str = year+month+day+hour+min;
-        long timess = long.Parse(str);
+        long adstime = long.Parse(str);
 
         PlayerPrefs.SetString("MyBird","Bird");
         PlayerPrefs.SetString("Bird","Yes");
-        PlayerPrefs.SetString("LastAdstime",timess.ToString());
+        PlayerPrefs.SetString("LastAdstime",adstime.ToString());
         PlayerPrefs.Save();
         }
         
