@@ -5,8 +5,6 @@ public class Wood : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // levelhigh is read in Start, so a value set after Awake is used.
-        float high = CameraControl.levelhigh;
         int random = Random.Range(0, 2);
         if(random == 1)
         {
@@ -17,7 +15,8 @@ public class Wood : MonoBehaviour
         {
             gameObject.transform.Rotate(new Vector3(0, 0, 0));
         }
-        gameObject.transform.position = new Vector3(gameObject.transform.position.x, high - Random.Range(-0.5f, 0.501f), 1);
+        // levelhigh is read in Start, so a value set after Awake is used.
+        gameObject.transform.position = new Vector3(gameObject.transform.position.x, CameraControl.levelhigh - Random.Range(-0.5f, 0.501f), 1);
 
         GameObject PutUpPoint = Resources.Load("UpPoint") as GameObject;
         Vector3 PutPoint = new Vector3(0, gameObject.transform.position.y, 0);
