@@ -152,7 +152,6 @@ public class CH_Control : MonoBehaviour {
     {
 
         now = DateTime.Now;
-        string str;
 
         string year = now.Year.ToString();
         // Keeps the last two digits of the year, for a yyMMddHHmm value.
@@ -183,8 +182,7 @@ public class CH_Control : MonoBehaviour {
             min = "0"+min;
         }
 
-        str = year+month+day+hour+min;
-        adstime = long.Parse(str);
+        adstime = long.Parse(year+month+day+hour+min);
 
         Debug.Log("上次"+PlayerPrefs.GetString("LastAdstime","0"));
         Debug.Log(adstime);

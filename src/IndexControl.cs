@@ -32,7 +32,6 @@ public class IndexControl : MonoBehaviour {
         {
         
         DateTime now = DateTime.Now;
-        string str;
     
         string year = now.Year.ToString();
         year = year.Substring(2,2);
@@ -62,8 +61,7 @@ public class IndexControl : MonoBehaviour {
         }
 
         // yyMMddHHmm, the same form CH_Control.ShowAds compares against LastAdstime.
-        str = year+month+day+hour+min;
-        long adstime = long.Parse(str);
+        long adstime = long.Parse(year+month+day+hour+min);
 
         PlayerPrefs.SetString("MyBird","Bird");
         PlayerPrefs.SetString("Bird","Yes");
